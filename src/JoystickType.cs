@@ -1,0 +1,9 @@
+/// <summary>
+/// How the joystick is placed on screen.
+/// </summary>
+public enum JoystickType
+{
+    Fixed,
+    Floating,
+    Dynamic
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class StickmanAttack : MonoBehaviour
+{
+    public Fight fg; 
+    public EnemyFollowPlayer enemyHP; 
+    public string enemy;
+    public ParticleSystem blood;
+
+    /// <summary>
+    /// Any collider counts here, not just enemies, as long as fg.fighting is true.
+    /// </summary>
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+            Debug.Log("érinti");
+            if (fg.fighting)
+            {
+                Debug.Log("sebzi");
+                enemyHP.hp = enemyHP.hp - 1;
+                blood.Play();
+            }
+ 
+    }
+}
