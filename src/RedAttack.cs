@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RedAttack : MonoBehaviour
 {
-    public Fight fg;
+    public RedFight fg;
     public MovementRed enemyHP;
     public string enemy;
     public ParticleSystem blood;

@@ -12,7 +12,7 @@ public class SceneManagement : MonoBehaviour
     /// because statics keep their value across scene loads.
     /// </summary>
     public static bool pause;
-    public Movement mv;
+    public MovementRed mv;
     public Animator anim;
     string sceneName;
     void Start()

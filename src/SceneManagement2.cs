@@ -11,8 +11,8 @@ public class SceneManagement2 : MonoBehaviour
     /// this class.
     /// </summary>
     public static bool pause;
-    public Movement mvRed;
-    public Movement mvBlue;
+    public MovementRed mvRed;
+    public MovementRed mvBlue;
     public Animator anim;
     
     void Start()

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class StickmanAttack : MonoBehaviour
 {
-    public Fight fg; 
-    public EnemyFollowPlayer enemyHP; 
+    public FightPlay fg; 
+    public EnemyFollowPlayerPlay enemyHP; 
     public string enemy;
     public ParticleSystem blood;
 

@@ -16,7 +16,8 @@ public class WeaponSelector : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        // Hands the weapon on to the two-player warrior, which wears the one saved here.
+        PlayerPrefs.SetInt("redSwordSelected", weaponSelected);
     }
     public void NextWeapon(){ 
         weapon [weaponSelected].SetActive (false);

@@ -31,6 +31,8 @@ public class itemSwich : MonoBehaviour
         {
        item = 0;
         }
+        // Hands the face on to the two-player warrior, which wears the one saved here.
+        PlayerPrefs.SetInt("redHeadSelected", item);
 
         // Exactly one sprite is enabled at a time.
         if(item == 0)
