@@ -31,6 +31,7 @@ public class LevelTests : World
         Engine.Frame(0.02f);
         Assert.True(level.movement.rb.velocity.y > 0);
         Assert.Equal(90, level.rightArm.targetRotation, 3);
+        Assert.InRange(level.rightArm.GetComponent<Rigidbody2D>().rotation, 1, 89);
         Engine.Run(1f);
         Assert.True(level.rightArm.GetComponent<Rigidbody2D>().rotation > 80);
 
