@@ -119,10 +119,13 @@ public class LevelTests : World
     }
 
     [Fact]
-    public void EnemyAttacksOnlyTheSideItFacesAndHitsOnlyWhileThePlayerIsInAZone()
+    public void EnemyChasesOnlyWithinRangeAttacksOnlyTheSideItFacesAndHitsOnlyWhileThePlayerIsInAZone()
     {
         Load();
         var enemy = Enemy();
+        level.player.transform.position = new Vector3(-30, 1, 0);
+        Engine.Run(3.5f);
+        Assert.Equal(8, enemy.transform.position.x);
         var zone = enemy.transform.Find("ZoneRight").gameObject;
         Touch(zone, "OnTriggerEnter2D", level.player);
         Engine.Frame(0.02f);
