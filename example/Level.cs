@@ -32,7 +32,15 @@ public class Level
     public static void Serialize(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
-    static T Child<T>(string name, GameObject parent) where T : Component, new() => Make(name, parent).AddComponent<T>();
+    public static T Child<T>(string name, GameObject parent = null) where T : Component, new() => Make(name, parent).AddComponent<T>();
+
+    /// <summary>The floor the ground checks stand on.</summary>
+    public static void Ground()
+    {
+        var ground = Make("Ground", y: -0.5f);
+        ground.layer = GroundLayer;
+        ground.AddComponent<BoxCollider2D>().size = new Vector2(40, 1);
+    }
 
     public static Level Layout()
     {
@@ -41,9 +49,7 @@ public class Level
         level.swing = Make("SwingSound", tag: "SwingSound");
         level.swing.AddComponent<AudioSource>();
         level.swing.AddComponent<SwingSound>();
-        var ground = Make("Ground", y: -0.5f);
-        ground.layer = GroundLayer;
-        ground.AddComponent<BoxCollider2D>().size = new Vector2(40, 1);
+        Ground();
 
         // Manager first, so that Spawner has put the next enemy in before the swords look for it.
         var manager = level.manager = Make("Manager", tag: "Manager");

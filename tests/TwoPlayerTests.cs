@@ -16,18 +16,15 @@ public class TwoPlayerTests : World
     Blur blur;
     Onetwothreenim countdown;
 
-    static T With<T>(string name, GameObject parent = null) where T : Component, new() => Level.Make(name, parent).AddComponent<T>();
-
     /// <summary>Lays out the match scene "TwoPlayer" as its scene would, and loads it.</summary>
     void LoadMatch()
     {
         Engine.scenes.AddRange(new[] { "Menu", "TwoPlayer" });
         SceneManager.sceneLoaded += (scene, mode) =>
         {
-            Level.Make("Ground", y: -0.5f).AddComponent<BoxCollider2D>().size = new Vector2(40, 1);
-            GameObject.Find("Ground").layer = Level.GroundLayer;
+            Level.Ground();
             Make("SwingSound", "SwingSound").AddComponent<AudioSource>();
-            var restart = With<Animator>("RestartMenu");
+            var restart = Level.Child<Animator>("RestartMenu");
             var banners = (blue: Make("BlueWins"), red: Make("RedWins"));
             blue = Warrior(1, -2, restart.gameObject, banners);
             red = Warrior(2, 2, restart.gameObject, banners);
@@ -47,7 +44,7 @@ public class TwoPlayerTests : World
             scenes2.pauseButton = Make("PauseButton2");
             (scenes2.mvBlue, scenes2.mvRed) = (blue, red);
             blur = Make("Volumes").AddComponent<Blur>();
-            (blur.global, blur.blur) = (With<PostProcessVolume>("Global"), With<PostProcessVolume>("Blurred"));
+            (blur.global, blur.blur) = (Level.Child<PostProcessVolume>("Global"), Level.Child<PostProcessVolume>("Blurred"));
             Make("IgnoreSword").AddComponent<IgnoreSword>();
             countdown = Make("Countdown").AddComponent<Onetwothreenim>();
             countdown.text = Make("CountdownText");
@@ -66,15 +63,15 @@ public class TwoPlayerTests : World
         (mv.restartMenuGO, mv.restartMenu) = (restart, restart.GetComponent<Animator>());
         mv.rb = go.AddComponent<Rigidbody2D>();
         mv.anim = go.AddComponent<Animator>();
-        mv.leftLeg = With<Rigidbody2D>("LeftLeg", go).gameObject;
-        mv.rightLeg = With<Rigidbody2D>("RightLeg", go).gameObject;
+        mv.leftLeg = Level.Child<Rigidbody2D>("LeftLeg", go).gameObject;
+        mv.rightLeg = Level.Child<Rigidbody2D>("RightLeg", go).gameObject;
         mv.playerPos = Level.Make("GroundCheck", go, 0, -1).transform;
         (mv.positionRadius, mv.ground) = (0.3f, 1 << Level.GroundLayer);
-        mv.joystick = With<Joystick>("Stick" + side);
+        mv.joystick = Level.Child<Joystick>("Stick" + side);
         mv.redHead = new[] { Level.Make("Head0", go), Level.Make("Head1", go) };
         foreach (var head in mv.redHead) head.SetActive(false);
         var fight = go.AddComponent<RedFight>();
-        (fight.mv, fight.anim, fight.slashR, fight.slashL) = (mv, With<Animator>("Arms", go), With<ParticleSystem>("SlashR", go), With<ParticleSystem>("SlashL", go));
+        (fight.mv, fight.anim, fight.slashR, fight.slashL) = (mv, Level.Child<Animator>("Arms", go), Level.Child<ParticleSystem>("SlashR", go), Level.Child<ParticleSystem>("SlashL", go));
         GameObject Sword(string name)
         {
             var sword = Level.Make(name, go);
@@ -82,7 +79,7 @@ public class TwoPlayerTests : World
             sword.AddComponent<SpriteRenderer>();
             sword.AddComponent<BoxCollider2D>();
             var attack = sword.AddComponent<RedAttack>();
-            (attack.fg, attack.blood) = (fight, With<ParticleSystem>("Blood", sword));
+            (attack.fg, attack.blood) = (fight, Level.Child<ParticleSystem>("Blood", sword));
             return sword;
         }
         mv.RedRightSwordS = new[] { Sword("Right0"), Sword("Right1") };
@@ -94,9 +91,9 @@ public class TwoPlayerTests : World
     public void BothSidesReadyLoadsTheMatch()
     {
         var ready = Make("Ready").AddComponent<ReadyScript>();
-        (ready.blueReady, ready.RedReady, ready.sceneName) = (With<TMP_Text>("BlueLabel"), With<TMP_Text>("RedLabel"), "TwoPlayer");
-        ready.blueButtons = Enumerable.Range(0, 4).Select(i => With<Button>("Blue" + i)).ToArray();
-        ready.redButtons = Enumerable.Range(0, 4).Select(i => With<Button>("Red" + i)).ToArray();
+        (ready.blueReady, ready.RedReady, ready.sceneName) = (Level.Child<TMP_Text>("BlueLabel"), Level.Child<TMP_Text>("RedLabel"), "TwoPlayer");
+        ready.blueButtons = Enumerable.Range(0, 4).Select(i => Level.Child<Button>("Blue" + i)).ToArray();
+        ready.redButtons = Enumerable.Range(0, 4).Select(i => Level.Child<Button>("Red" + i)).ToArray();
         Engine.Frame(0.02f);
         ready.PressReadyBlue();
         Engine.Frame(0.02f);
