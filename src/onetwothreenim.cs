@@ -21,22 +21,23 @@ public class Onetwothreenim : MonoBehaviour
         txt.text = "3";
         text.SetActive(true);
         pauseButtonInteractable = false;
+        Invoke("DesabledText", 3.8f);
+        Invoke("Two", 0.9f);
     }
 
     void Update()
     {
-        // Each Invoke is re-issued every frame, so steps repeat after their first firing.
         // Timeline: "2" at 0.9 s, "1" about 1 s later, "FIGHT!!!" about 1 s after that, hidden at
         // 3.8 s.
-        Invoke("DesabledText", 3.8f);
-        Invoke("Two", 0.9f);
         if(done == true)
         {
             Invoke("One", 1f);
+            done = false;
         }    
         if(fight == true)
         {
             Invoke("FightText", 1f);
+            fight = false;
         }
     }
 

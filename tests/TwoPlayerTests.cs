@@ -117,15 +117,16 @@ public class TwoPlayerTests : World
     {
         LoadMatch();
         var shown = new List<string> { countdown.txt.text };
-        for (int i = 0; i < 180; i++)
+        const float sixtieth = 0.0166667f; // a phone's 60 Hz frame
+        for (int i = 0; i < 216; i++)
         {
-            Engine.Frame(0.02f);
+            Engine.Frame(sixtieth);
             if (shown.Last() != countdown.txt.text) shown.Add(countdown.txt.text);
         }
         Assert.Equal(new[] { "3", "2", "1", "FIGHT!!!" }, shown);
         Assert.True(countdown.text.activeSelf && countdown.onetwothree.isPlaying);
         Assert.False(scenes.pButton.interactable);
-        Engine.Run(0.25f);
+        Engine.Run(0.25f, sixtieth);
         Assert.False(countdown.text.activeSelf);
         Assert.True(scenes.pButton.interactable);
     }
