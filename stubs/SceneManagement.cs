@@ -13,7 +13,8 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        static Scene active = new Scene { name = "", buildIndex = -1 };
+        static readonly Scene none = new Scene { name = "", buildIndex = -1 };
+        static Scene active = none;
 
         /// <summary>Told after a load, when the host lays out the scene's objects.</summary>
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
@@ -31,7 +32,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Reset()
         {
-            active = new Scene { name = "", buildIndex = -1 };
+            active = none;
             sceneLoaded = null;
         }
     }

@@ -48,9 +48,12 @@ namespace UnityEngine
             return Vector2.Distance(point, nearest) <= radius;
         }
 
-        public static void IgnoreLayerCollision(int layer1, int layer2) => ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+        public static void IgnoreLayerCollision(int layer1, int layer2) => ignored.Add(Pair(layer1, layer2));
 
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored.Contains((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored.Contains(Pair(layer1, layer2));
+
+        /// <summary>A layer pair in either order.</summary>
+        static (int, int) Pair(int layer1, int layer2) => (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
     }
 
     /// <summary>Keeps the state last played and the bools set, for reading.</summary>
