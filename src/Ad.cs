@@ -24,6 +24,11 @@ public class Ad : MonoBehaviour, IUnityAdsListener
         Advertisement.Show(placement);
     }
 
+    void OnDestroy()
+    {
+        Advertisement.RemoveListener(this);
+    }
+
     public void OnUnityAdsDidFinish(string placementId, ShowResult showResult)
     {
         // A skipped result is neither logged nor acted on.

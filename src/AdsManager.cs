@@ -20,6 +20,11 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
         TwoXCoin = true;
     }
 
+    void OnDestroy()
+    {
+        Advertisement.RemoveListener(this);
+    }
+
     public void PlayAd()
     {
         // The integer Random.Range excludes its maximum, so x is 0 or 1 and an ad is attempted
@@ -33,8 +38,8 @@ public class AdsManager : MonoBehaviour, IUnityAdsListener
         else
         {
             Debug.Log("Ad is not ready");
-            // Initializes again in test mode whenever the interstitial isn't ready.
-            Advertisement.Initialize(gameId, true);
+            // Initializes again whenever the interstitial isn't ready.
+            Advertisement.Initialize(gameId);
         }
     }
 

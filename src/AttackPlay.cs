@@ -19,36 +19,35 @@ public class AttackPlay : MonoBehaviour
     void Update()
     {
         // The enemy is found every frame by an exact root path chosen by enemyStaticIndex. An
-        // index outside 0..4 keeps the previous target, and a path that matches nothing makes
-        // GetComponent throw.
+        // index outside 0..4, or a path that matches nothing, keeps the previous target.
         if (Spawner.enemyStaticIndex == 0)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL1(Clone)/Test");
-            enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
+            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 1)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL2(Clone)/Test");
-            enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
+            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 2)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL3(Clone)/Test");
-            enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
+            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 3)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL4(Clone)/Test");
-            enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
+            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 4)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL5(Clone)/Test");
-            enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
+            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
     }

@@ -42,9 +42,9 @@ public class EnemyFightPlay : MonoBehaviour
                 if(Colliders.wichColider == 1 && efp.onLeft == false){
                     anim.Play("RightFight");
                     isFight=true;
-                    // The slash starts 0.2 s in and the attack ends at 0.4 s; both are scheduled
-                    // again on every frame the attack lasts.
-                    if(audioIsReady){ Invoke("SlashR",0.2f);};
+                    // The slash starts 0.2 s in, once a second, and the attack ends at 0.4 s; the
+                    // end is scheduled again on every frame the attack lasts.
+                    if(audioIsReady){ Invoke("SlashR",0.2f); audioIsReady = false;};
                     Invoke("DontFight",0.4f);
                     //audio
                     timer -= Time.deltaTime;
@@ -57,7 +57,7 @@ public class EnemyFightPlay : MonoBehaviour
                 if(Colliders.wichColider == 2 && efp.onLeft == true){
                     anim.Play("LeftFight");
                     isFight=true;
-                    if(audioIsReady){ Invoke("SlashL",0.2f);};
+                    if(audioIsReady){ Invoke("SlashL",0.2f); audioIsReady = false;};
                     Invoke("DontFight",0.4f);
                     //audio
                     timer -= Time.deltaTime;

@@ -39,15 +39,15 @@ public class FightPlay : MonoBehaviour
                     // so one side plays.
                     if(mv.onRight){
                         anim.SetBool("isFightRight",true);
-                        // The slash starts 0.2 s in and Attack stays on until 0.4 s; both are
-                        // scheduled again on each frame it lasts.
-                        if(audioIsReady){ Invoke("SlashR",0.2f);};
+                        // The slash starts 0.2 s in, once, and Attack stays on until 0.4 s; the end
+                        // is scheduled again on each frame it lasts.
+                        if(audioIsReady){ Invoke("SlashR",0.2f); audioIsReady = false;};
                         Invoke("DontFight",0.4f);
                         
                     }
                     if(!mv.onRight){
                         anim.SetBool("isFightLeft",true);
-                        if(audioIsReady){ Invoke("SlashL",0.2f);};
+                        if(audioIsReady){ Invoke("SlashL",0.2f); audioIsReady = false;};
                         Invoke("DontFight",0.4f);
                         
                     }
@@ -79,9 +79,11 @@ public class FightPlay : MonoBehaviour
         fighting = false;
     }
     /// <summary>
-    /// Entry point for the attack input; DontFight clears it after 0.4 s.
+    /// Entry point for the attack input; DontFight clears it after 0.4 s. The ends still pending
+    /// from the last attack are dropped.
     /// </summary>
     public void Attack(){
+        CancelInvoke("DontFight");
         fighting = true;
         Debug.Log("jó");
     }

@@ -23,7 +23,7 @@ public class PostProcessingIngame : MonoBehaviour
             PostProcessingSettings.firstStart=PlayerPrefs.GetInt("FirstStartPP");
         }
 
-        if(PlayerPrefs.GetInt("ppvOnOff")==1){
+        if(PlayerPrefs.GetInt("ppvOnOff")==0){
             ppv.enabled=true;
         }else{    
             ppv.enabled=false;
@@ -40,8 +40,8 @@ public class PostProcessingIngame : MonoBehaviour
         }else{
             ppv.enabled=true;
         }
-        // In Update a saved 0 enables the volume, but in Start 1 does; TurnOnOffPostProcessing
-        // writes 0 when it shows the effect as on.
+        // A saved 0 enables the volume; TurnOnOffPostProcessing writes 0 when it shows the effect
+        // as on.
         if(PlayerPrefs.GetInt("ppvOnOff")==0){
             ppv.enabled=true;
         }else{

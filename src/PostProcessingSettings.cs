@@ -25,7 +25,7 @@ public class PostProcessingSettings : MonoBehaviour
             firstStart=PlayerPrefs.GetInt("FirstStartPP");
         }
 
-        if(PlayerPrefs.GetInt("ppvOnOff")==1){
+        if(PlayerPrefs.GetInt("ppvOnOff")==0){
             ppv.enabled=true;
             postProcessOnOf.fillCenter = true;
         }else{    
@@ -44,7 +44,7 @@ public class PostProcessingSettings : MonoBehaviour
         }else{
             ppv.enabled=true;
         }
-        // As in PostProcessingIngame, here a saved 0 means on, while Start treats 1 as on.
+        // As in PostProcessingIngame, a saved 0 means on.
         if(PlayerPrefs.GetInt("ppvOnOff")==0){
             ppv.enabled=true;
             postProcessOnOf.fillCenter = true;

@@ -38,6 +38,7 @@ public class RedFight : MonoBehaviour
                         if (audioIsReady == true)
                         {
                             Invoke("SlashR", 0.2f);
+                            audioIsReady = false;
                         }
                         Invoke("DontFight", 0.4f);
                     }
@@ -47,6 +48,7 @@ public class RedFight : MonoBehaviour
                         if (audioIsReady == true)
                         {
                             Invoke("SlashL", 0.2f);
+                            audioIsReady = false;
                         }
                         Invoke("DontFight", 0.4f);
                     }
@@ -84,6 +86,8 @@ public class RedFight : MonoBehaviour
     }
     public void Attack()
     {
+        // A new attack drops the ends still pending from the last one.
+        CancelInvoke("DontFight");
         fighting = true;
         Debug.Log("jó");
     }

@@ -8,12 +8,12 @@ public class StickmanAttack : MonoBehaviour
     public ParticleSystem blood;
 
     /// <summary>
-    /// Any collider counts here, not just enemies, as long as fg.fighting is true.
+    /// Only colliders tagged "Enemy" count, as long as fg.fighting is true.
     /// </summary>
     void OnTriggerEnter2D(Collider2D collision)
     {
             Debug.Log("érinti");
-            if (fg.fighting)
+            if (collision.tag == "Enemy" && fg.fighting)
             {
                 Debug.Log("sebzi");
                 enemyHP.hp = enemyHP.hp - 1;

@@ -34,6 +34,7 @@ namespace UnityEngine.Advertisements
         }
 
         public static void AddListener(IUnityAdsListener listener) => listeners.Add(listener);
+        public static void RemoveListener(IUnityAdsListener listener) => listeners.Remove(listener);
         public static bool IsReady(string placementId) => initialized;
 
         /// <summary>Every listener is told the ad started, then that it finished.</summary>

@@ -73,6 +73,9 @@ public class LevelTests : World
         Assert.True(sword.GetComponentInChildren<ParticleSystem>().isPlaying);
         Engine.Run(0.2f);
         Assert.False(level.fight.fighting);
+
+        Object.Destroy(enemy.destroy);
+        Assert.DoesNotContain("Exception", Log(() => Engine.Run(0.04f)));
     }
 
     [Fact]
@@ -91,6 +94,8 @@ public class LevelTests : World
         level.fight.Attack();
         Touch(level.rightSwords[0], "OnCollisionEnter2D", level.portal);
         Touch(stickman.gameObject, "OnTriggerEnter2D", level.portal);
+        Assert.Equal(5, enemy.hp);
+        Touch(stickman.gameObject, "OnTriggerEnter2D", enemy.gameObject);
         Assert.Equal(4, enemy.hp);
     }
 
@@ -231,6 +236,8 @@ public class LevelTests : World
     {
         PlayerPrefs.SetInt("Coin", 100);
         Load();
+        level.manager.GetComponent<SceneManagementPlay>().Restart();
+        Engine.Run(0.04f);
         var hint = level.portal.transform.Find("PortalHint").gameObject;
         Touch(level.portal, "OnTriggerEnter2D", level.player);
         Assert.True(hint.activeSelf && !CharacterMovement.mapDone && !SceneManagementPlay.pause);

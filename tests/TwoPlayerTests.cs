@@ -150,9 +150,16 @@ public class TwoPlayerTests : World
         Assert.True(sword.GetComponent<SpriteRenderer>().enabled && !blue.RedLeftSwordS[1].GetComponent<BoxCollider2D>().enabled);
         Touch(sword, "OnTriggerEnter2D", red.gameObject);
         Assert.Equal(10, red.hp);
-        blue.GetComponent<RedFight>().Attack();
+        var fight = blue.GetComponent<RedFight>();
+        fight.Attack();
         Engine.Frame(0.02f);
-        Assert.Equal("RightFight", blue.GetComponent<RedFight>().anim.state);
+        Assert.Equal("RightFight", fight.anim.state);
+        Engine.Run(0.2f);
+        Assert.True(fight.slashR.isPlaying);
+        fight.slashR = Level.Child<ParticleSystem>("NextSlash", blue.gameObject);
+        Engine.Run(0.2f);
+        Assert.False(fight.slashR.isPlaying);
+        fight.Attack();
         red.hp = 1;
         Touch(sword, "OnTriggerEnter2D", red.gameObject);
         Assert.Equal(0, red.hp);

@@ -52,13 +52,14 @@ public abstract class World
 
     protected static GameObject Make(string name, string tag = "Untagged") => Level.Make(name, tag: tag);
 
-    /// <summary>Runs the action and returns what the game logged meanwhile.</summary>
+    /// <summary>Runs the action and returns what the game logged meanwhile, errors too.</summary>
     protected static string Log(Action action)
     {
         var writer = new StringWriter();
-        var standard = Console.Out;
+        var (standard, error) = (Console.Out, Console.Error);
         Console.SetOut(writer);
-        try { action(); } finally { Console.SetOut(standard); }
+        Console.SetError(writer);
+        try { action(); } finally { Console.SetOut(standard); Console.SetError(error); }
         return writer.ToString();
     }
 }

@@ -56,7 +56,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Awake and Start of new behaviours, Update, bodies move, due Invokes and coroutines,
-        /// then deferred Destroys and a pending scene load.
+        /// then deferred Destroys (OnDestroy of the behaviours that woke) and a pending scene load.
         /// </summary>
         public static void Frame(float dt)
         {
@@ -120,7 +120,11 @@ namespace UnityEngine
             var go = (GameObject)target;
             if (go.transform.parent == null) roots.Remove(go);
             else go.transform.parent.children.Remove(go.transform);
-            foreach (var c in go.components) c.destroyed = true;
+            foreach (var c in go.components)
+            {
+                if (c is MonoBehaviour behaviour && behaviour.awoken) Call(behaviour, "OnDestroy");
+                c.destroyed = true;
+            }
             foreach (var child in go.transform.children.ToList()) Remove(child.gameObject);
         }
 

@@ -142,6 +142,9 @@ namespace UnityEngine
         /// <summary>Calls the named method once, time seconds from now.</summary>
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Engine.time + time));
 
+        /// <summary>Drops this behaviour's pending calls of the named method.</summary>
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.methodName == methodName);
+
         /// <summary>Runs the routine up to its first yield now, and on from there as its waits end.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
