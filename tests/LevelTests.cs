@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 9: the single-player level, laid out as the example lays it out.</summary>
+/// <summary>The single-player level, laid out as the example lays it out.</summary>
 public class LevelTests : World
 {
     Rigidbody2D Leg(GameObject leg) => leg.GetComponent<Rigidbody2D>();

@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 10 to 15: ads start-up, the shops, settings, music and customization.</summary>
+/// <summary>Ads start-up, the shops, settings, music and customization.</summary>
 public class MenuTests : World
 {
     class Watcher : IUnityAdsListener

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 16 to 18: the ready screen, the countdown and the match of the two-player mode.</summary>
+/// <summary>The ready screen, the countdown and the match of the two-player mode.</summary>
 public class TwoPlayerTests : World
 {
     MovementRed blue, red;
