@@ -13,7 +13,7 @@ public class Spawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Instantiate(enemyPrefab[enemyIndex], new Vector3(trans.position.x, trans.position.y, trans.position.z), Quaternion.identity);
+        Instantiate(enemyPrefab[enemyIndex], trans.position, Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -29,7 +29,7 @@ public class Spawner : MonoBehaviour
     }
 
     public void SpawnEnemy(GameObject enemy){
-        Instantiate(enemy, new Vector3(trans.position.x, trans.position.y, trans.position.z), Quaternion.identity);
+        Instantiate(enemy, trans.position, Quaternion.identity);
     }
 
     
