@@ -143,9 +143,9 @@ public class CharacterMovement : MonoBehaviour
             }
             else
             {
-                // 0 * Time.deltaTime is 0, so below 0.1 vertical the arms return to 0.
-                rightArm.targetRotation = 0 * Time.deltaTime;
-                rightDownerArm.targetRotation = 0 * Time.deltaTime;
+                // Below 0.1 vertical the arms return to 0.
+                rightArm.targetRotation = 0;
+                rightDownerArm.targetRotation = 0;
             }
 
             if (joystick.Vertical >= 0.1f && joystick.Vertical <= 1f)
@@ -158,8 +158,8 @@ public class CharacterMovement : MonoBehaviour
             }
             else
             {
-                rightArm.targetRotation = 0 * Time.deltaTime;
-                rightDownerArm.targetRotation = 0 * Time.deltaTime;
+                rightArm.targetRotation = 0;
+                rightDownerArm.targetRotation = 0;
             }
 
         }

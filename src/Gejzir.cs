@@ -21,7 +21,7 @@ public class Gejzir : MonoBehaviour
     void Update()
     {
         if(triggered){
-            timer+=Time.deltaTime * 1;
+            timer+=Time.deltaTime;
         }
         // Between 2 and 6 s the object stays active; SetActive is just called again each frame.
         if(timer>=2){
