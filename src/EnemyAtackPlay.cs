@@ -17,12 +17,9 @@ public class EnemyAtackPlay : MonoBehaviour
         // Only damages the player, and only while Colliders.hit is set and the player is alive.
         if(collision.collider.tag == "Player"){
             if(Colliders.hit && CharacterMovement.alive==true){
-                // The loop runs once, so each contact schedules a single delayed hit.
-                for(int i=0;i<1;i++){
-                    // The hit lands half a second after contact, and still lands if the player
-                    // moves away in that time.
-                    Invoke("HpMinus",0.5f);
-                }
+                // Each contact schedules a single hit. It lands half a second after contact, and
+                // still lands if the player moves away in that time.
+                Invoke("HpMinus",0.5f);
             }
         }
     }

@@ -90,9 +90,7 @@ public class EnemyFollowPlayerPlay : MonoBehaviour
         }
         // Plays idle during the first 3 s; the enemy does not chase until IdleAnim clears awake.
         if(awake==true){
-            for(int i=0;i<3;i++){
-                anim.Play("idle");
-            }
+            anim.Play("idle");
             Invoke("IdleAnim",3.0f);
         }
         if(SceneManagementPlay.pause==false){

@@ -104,10 +104,7 @@ public class MovementRed : MonoBehaviour
         // the joystick.
         if (awake == true)
         {
-            for (int x = 0; x < 3; x++)
-            {
-                anim.Play("idle");
-            }
+            anim.Play("idle");
             Invoke("IdleAnim", 3.8f);
         }
 
