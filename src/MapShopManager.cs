@@ -22,7 +22,7 @@ public class MapShopManager : MonoBehaviour
             if(map.price == 0){
                 map.isUnlocked = true;
             }else{
-                map.isUnlocked = PlayerPrefs.GetInt(map.name,0)== 0 ? false:true;
+                map.isUnlocked = PlayerPrefs.GetInt(map.name,0) != 0;
             }
         }
         // The saved index must be in range for mapModels and maps, which need the same length.

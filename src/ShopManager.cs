@@ -20,7 +20,7 @@ public class ShopManager : MonoBehaviour
             if(sword.price == 0){
                 sword.isUnlocked = true;
             }else{
-                sword.isUnlocked = PlayerPrefs.GetInt(sword.name,0)== 0 ? false:true;
+                sword.isUnlocked = PlayerPrefs.GetInt(sword.name,0) != 0;
             }
         }
         // The saved index must be in range for swordModels and swords, which need the same length.
