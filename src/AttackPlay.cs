@@ -23,32 +23,29 @@ public class AttackPlay : MonoBehaviour
         if (Spawner.enemyStaticIndex == 0)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL1(Clone)/Test");
-            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 1)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL2(Clone)/Test");
-            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 2)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL3(Clone)/Test");
-            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 3)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL4(Clone)/Test");
-            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
 
         if (Spawner.enemyStaticIndex == 4)
         {
             enemyHpObj = GameObject.Find("/RedWarriorLVL5(Clone)/Test");
-            if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
         }
+
+        if (enemyHpObj != null) enemyHP = enemyHpObj.GetComponent<EnemyFollowPlayerPlay>();
 
     }
     /// <summary>
